@@ -34,9 +34,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject gameObject = (GameObject)obj;
-            gameObject.transform.SetParent(null, false);
-            Engine.Remove(gameObject);
+            ((GameObject)obj).transform.SetParent(null, false);
         }
     }
 
@@ -82,7 +80,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        public Transform parent { get; private set; }
+        Transform parent;
         public int childCount => children.Count;
 
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -97,14 +95,14 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public void StartCoroutine(IEnumerator routine) { Engine.Start(this, routine); }
+        public void StartCoroutine(IEnumerator routine) { Engine.Start(routine); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>The engine's loop: Awake on adding, Start before the first Update, then frames.</summary>
     public static class Engine
     {
-        class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; }
+        class Routine { public IEnumerator steps; public double at; }
 
         static readonly List<MonoBehaviour> fresh = new List<MonoBehaviour>(), live = new List<MonoBehaviour>();
         static readonly List<Routine> routines = new List<Routine>();
@@ -119,13 +117,6 @@ namespace UnityEngine
             Call(behaviour, "Awake");
         }
 
-        internal static void Remove(GameObject gameObject)
-        {
-            fresh.RemoveAll(b => b.gameObject == gameObject);
-            live.RemoveAll(b => b.gameObject == gameObject);
-            routines.RemoveAll(r => r.owner.gameObject == gameObject);
-        }
-
         /// <summary>Unloads every running object, as loading a scene does.</summary>
         internal static void Clear()
         {
@@ -134,9 +125,9 @@ namespace UnityEngine
             routines.Clear();
         }
 
-        internal static void Start(MonoBehaviour owner, IEnumerator steps)
+        internal static void Start(IEnumerator steps)
         {
-            Routine routine = new Routine { owner = owner, steps = steps };
+            Routine routine = new Routine { steps = steps };
             routines.Add(routine);
             Step(routine);
         }
