@@ -60,8 +60,12 @@ public class AudioPlay : MonoBehaviour {
     }
     public void Play(int sttAudio)
     {
-        // This saves the label so Exit can restore it after the countdown has overwritten it.
-        tenkytu = gameObject.transform.GetComponentInChildren<Text>().text;
+        // This saves the label so Exit can restore it after the countdown has overwritten it;
+        // while the countdown shows, the label is already saved.
+        if (!SttPlay)
+        {
+            tenkytu = gameObject.transform.GetComponentInChildren<Text>().text;
+        }
         Thread.Sleep(200);
         SttColor = true;
         // sttAudio must be a valid index into AudioController.audios.

@@ -112,6 +112,7 @@ public class JobTests
         Engine.Run(1);
         Assert.Equal("4", Label(pad));
         Assert.Equal(Color.white, Colour(pad));
+        pad.Play(0); // pressed again while the countdown shows
         pad.Exit();
         Assert.False(source.isPlaying);
         Assert.Equal("A", Label(pad));
