@@ -9,7 +9,7 @@ using Xunit;
 // The stand-ins share static state, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     // Every console line, with the game's time scale at the moment it was written.
     class Log : StringWriter
@@ -20,7 +20,7 @@ public class JobTests
     readonly Log log = new Log();
     const float Frame = 1 / 60f;
 
-    public JobTests()
+    public GameTests()
     {
         SceneManager.LoadScene("Test");
         Console.SetOut(log);
