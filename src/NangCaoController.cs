@@ -33,8 +33,7 @@ public class NangCaoController : MonoBehaviour {
 			item.transform.SetParent (parentDSBaihat,false);
 		}
 		if(parentDSBaihat.transform.FindChild ("baihat02")!=null){
-			GameObject dap = parentDSBaihat.transform.FindChild ("baihat02").gameObject;
-			Destroy (dap.gameObject);
+			Destroy (parentDSBaihat.transform.FindChild ("baihat02").gameObject);
 		}
 		menuBaiHat.SetActive (false);
 	}
@@ -48,8 +47,7 @@ public class NangCaoController : MonoBehaviour {
 			item.transform.SetParent (parentDSBaihat,false);
 		}
 		if(parentDSBaihat.transform.FindChild ("baihat01")!=null){
-			GameObject dap = parentDSBaihat.transform.FindChild ("baihat01").gameObject;
-			Destroy (dap.gameObject);
+			Destroy (parentDSBaihat.transform.FindChild ("baihat01").gameObject);
 		}
 		menuBaiHat.SetActive (false);
 	}
