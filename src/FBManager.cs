@@ -66,8 +66,8 @@ public class FBManager : MonoBehaviour {
 	/// Stops game time while the Facebook overlay hides Unity, and restarts it when Unity shows
 	/// again.
 	/// </summary>
-	private void onHideUnity (bool isUntiyShow){
-		if (isUntiyShow) {
+	private void onHideUnity (bool isUnityShown){
+		if (isUnityShown) {
 			Time.timeScale = 1;
 		} else {
 			Time.timeScale = 0;
