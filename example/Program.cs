@@ -1,4 +1,4 @@
-// The start: the host's part, as the engine would do it. It builds the objects that the scenes
+// This example plays the engine's part: it builds the objects that the scenes
 // hold, wires their fields, runs their frames through the engine stand-in and presses the
 // buttons a player would, printing what the player sees. It holds no game logic.
 using System;
